@@ -45,15 +45,15 @@ namespace ConsoleRunner {
 
 
 			// pheromone type
-			PheromoneType _ptype = PheromoneType.Relative;
+			PheromoneType _ptype = PheromoneType.Exponential;
 
 			// stop conditions
-			StopConditions _cond = new StopConditions(isCycleAmount: true, isTotalAntAmount: false, isOptTime: true);
+			StopConditions _cond = new StopConditions(time: true, cyclus: false, stopMeFile: true);
 			// Seconds above 59 roll over, so 600 gives ten minutes.
 			_cond.optimizationTime = new TimeSpan(0, 0, optTimeInSeconds);
 
 			// algorithm type
-			AlgType _alg = new AlgTypeACO(isOne: true, isCyclebasedBestAnt: false, isiterationBestAntIterationBestAnt: true, isQuality: true);
+			AlgType _alg = new AlgTypeACO(elitism: true, footStepping: false, minMax: true, system: true);
 
 			// start execution
 			AntColony.Instance.Start(_alg, _ptype, _cond);

@@ -148,7 +148,7 @@ namespace WPF_Window
             startTime = DateTime.Now;
 
             //festlegen algorithmus parameter
-            pt = PheromoneType.constant;
+            pt = PheromoneType.Simple;
 
             //festlegen Abbruchbedingungen
             sc = new StopConditions(StopOnTimeCheckBox.IsChecked.Value, StopOnCyclusCheckBox.IsChecked.Value, StopMeFileCheckBox.IsChecked.Value);

@@ -81,13 +81,13 @@ namespace WPF_Window
 
         private void ChangeProblemType_Click(object sender, RoutedEventArgs e)
         {
-            // Only TSP and mTSP toggle; any other problem type is left as it is, but the colony is
+            // Only TSP and VRP toggle; any other problem type is left as it is, but the colony is
             // still reset.
             if (AntColony.Instance.ProblemTyp == ProblemType.TSP)
             {
-                AntColony.Instance.ProblemTyp = ProblemType.mTSP;
+                AntColony.Instance.ProblemTyp = ProblemType.VRP;
             }
-            else if (AntColony.Instance.ProblemTyp == ProblemType.mTSP)
+            else if (AntColony.Instance.ProblemTyp == ProblemType.VRP)
             {
                 AntColony.Instance.ProblemTyp = ProblemType.TSP;
             }
@@ -147,7 +147,7 @@ namespace WPF_Window
                                                 AlgMinMaxCheckBox.IsChecked.Value,
                                                 AlgSystemCheckBox.IsChecked.Value);
             }
-            PheromoneType pheromoneType = PheromoneType.singleDeposit;
+            PheromoneType pheromoneType = PheromoneType.Length;
 
             AntColony.Instance.Start(algType, pheromoneType, stopConditions);
             UpdateResults();
@@ -175,7 +175,7 @@ namespace WPF_Window
                                                 AlgMinMaxCheckBox.IsChecked.Value,
                                                 AlgSystemCheckBox.IsChecked.Value);
             }
-            PheromoneType pheromoneType = PheromoneType.singleDeposit;
+            PheromoneType pheromoneType = PheromoneType.Length;
             AntColony.Instance.Start(algType, pheromoneType, stopConditions);
             UpdateResults();
         }
@@ -346,8 +346,8 @@ namespace WPF_Window
             }
 
             ProblemTypeBox.Text = AntColony.Instance.ProblemTyp.ToString();
-            // The agent count can only be edited for mTSP.
-            if (AntColony.Instance.ProblemTyp == ProblemType.mTSP)
+            // The agent count can only be edited for VRP.
+            if (AntColony.Instance.ProblemTyp == ProblemType.VRP)
             {
                 AgentBox.IsEnabled = true;
             }
@@ -441,9 +441,9 @@ namespace WPF_Window
                     cityEllipse.SetValue(Canvas.LeftProperty, city.X / mapXfactor - 2);
                     cityEllipse.SetValue(Canvas.TopProperty, city.Y / mapYfactor - 2);
 
-                    if (AntColony.Instance.ProblemTyp == ProblemType.mTSP)
+                    if (AntColony.Instance.ProblemTyp == ProblemType.VRP)
                     {
-                        // In mTSP the first city in the list is drawn larger and yellow as the
+                        // In VRP the first city in the list is drawn larger and yellow as the
                         // depot.
                         if (city == cityList[0])
                         {
@@ -531,7 +531,7 @@ namespace WPF_Window
                         }
                         break;
 
-                    case ProblemType.mTSP:
+                    case ProblemType.VRP:
                         {
                             Color[] colors = new Color[8];
                             colors[0] = Colors.Red;
@@ -566,7 +566,7 @@ namespace WPF_Window
 
                                 bestRoute[RouteNumber].Points.Add(drawPoint);
 
-                                // In mTSP the depot is cityList[cityRow[0]]; each time the row
+                                // In VRP the depot is cityList[cityRow[0]]; each time the row
                                 // returns to it after at least one point, the current agent's
                                 // route is closed and the next one starts at the depot. Comparison
                                 // is by exact drawn position, so another city at the same position
