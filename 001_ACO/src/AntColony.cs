@@ -139,6 +139,8 @@ namespace ACO
         //cita problem iz fajla
         public void ReadProblemFromFile(string filePath)
         {
+            // An empty path (a cancelled file dialog) leaves the current problem untouched.
+            if (filePath == "") return;
             // Clearing first means the loaded cities replace the old ones instead of adding to
             // them.
             ClearProblem();

@@ -33,8 +33,8 @@ namespace ACO {
             // Cities are appended to cityList without clearing it, so they add to any cities
             // already present.
             while ((line = sr1.ReadLine()) != null) {
-                // An empty line has no first character and throws here, so blank lines are not
-                // allowed.
+                // Blank lines are skipped like comments.
+                if (string.IsNullOrWhiteSpace(line)) continue;
                 switch (line[0]) {
                     case '#':
                         break;

@@ -22,9 +22,9 @@ namespace ACO
             if (AntColony.Instance.ProblemTyp == ProblemType.VRP)
             {
                 writeString += "VRP" + '\r' + '\n';
-                // The vehicle count is written directly after the "!vozila" tag, with no
-                // separator.
-                writeString += "!vozila" + AntColony.Instance.AgentNumber.ToString() + '\r' + '\n';
+                // The vehicle count follows the "!vozila" tag after one space, as
+                // OpenProblemClass reads every "!" setting.
+                writeString += "!vozila " + AntColony.Instance.AgentNumber.ToString() + '\r' + '\n';
             }
 
             foreach(City temp in AntColony.Instance.cityList)
