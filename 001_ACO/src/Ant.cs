@@ -150,7 +150,7 @@ namespace ACO
             // this vehicle goes home. One vehicle per leftover city may take one extra city first.
             if (tabuList.Count - 1 - tabuList.LastIndexOf(tabuList[0]) >= citysPerAgent)
             {
-                if (cityOverflowVRP > 0 && tabuList.Count - 1 - tabuList.LastIndexOf(tabuList[0]) >= citysPerAgent + 1)
+                if (cityOverflowVRP > 0 && tabuList.Count - 1 - tabuList.LastIndexOf(tabuList[0]) < citysPerAgent + 1)
                 {
                     cityOverflowVRP--;
                 }
