@@ -158,6 +158,10 @@ namespace ACO.Tests
             Assert.Equal(60, Colony.CityList.Count);
             Assert.Equal(ProblemType.TSP, Colony.ProblemTyp);
             Assert.Equal(3, Colony.AgentNumber);
+            // Under six cities the smallest layout (one step per quarter) is made.
+            Colony.CreateProblemCircle(3);
+            Assert.Equal(12, Colony.CityList.Count);
+            Assert.DoesNotContain(Colony.CityList, c => double.IsNaN(c.X) || double.IsNaN(c.Y));
 
             Colony.ProblemTyp = ProblemType.VRP;
             Colony.CreateProblemMesh(50);

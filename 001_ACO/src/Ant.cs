@@ -120,7 +120,8 @@ namespace ACO
                 if (totalProbability > 0)
                 {
                     // A roulette pick over the normalised weights. The zero draw is mapped to 1 so
-                    // that the loop always moves to a city with positive weight.
+                    // that the loop always moves to a city with positive weight; when rounding
+                    // leaves the weights' sum under the draw, the last city with weight is taken.
                     double rouleta = AntColony.Instance.randomizer.NextDouble();
                     if (rouleta == 0)
                         rouleta = 1;
@@ -129,7 +130,9 @@ namespace ACO
                     {
                         nextCity++;
                         rouleta -= probability[nextCity];
-                    } while (rouleta > 0);
+                    } while (rouleta > 0 && nextCity < probability.Count - 1);
+                    while (probability[nextCity] == 0)
+                        nextCity--;
                     tabuList.Add(nextCity);
                 }
                 else

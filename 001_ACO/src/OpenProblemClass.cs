@@ -21,8 +21,8 @@ namespace ACO {
             // An empty path is ignored so a cancelled file dialog leaves the current problem
             // untouched.
             if (filePath == "") return;
-            FileStream fs1 = new FileStream(filePath, FileMode.Open);
-            StreamReader sr1 = new StreamReader(fs1);
+            using FileStream fs1 = new FileStream(filePath, FileMode.Open);
+            using StreamReader sr1 = new StreamReader(fs1);
 
             string line = sr1.ReadLine();
             // Only the first line's prefix decides the type; any other start closes the file and
@@ -70,9 +70,9 @@ namespace ACO {
             AntColony.Instance.cityList.Clear();
             int i = 0;
             double offsetX = 0, offsetY = 0;
-            // Rounding cityNumber / 12 gives the steps per quarter arc, e.g. 60 gives 5; each step
-            // places up to four mirrored points on three rings.
-            int cNumber = (int)Math.Round(cityNumber / 12d);
+            // Rounding cityNumber / 12 gives the steps per quarter arc, e.g. 60 gives 5, and at
+            // least one; each step places up to four mirrored points on three rings.
+            int cNumber = Math.Max(1, (int)Math.Round(cityNumber / 12d));
             for (i = 0; i < cNumber + 1; i++) {
                 // The angle runs from 0 to about pi/2 over the quarter, and the other quarters are
                 // produced by mirroring the signs.

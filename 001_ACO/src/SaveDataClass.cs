@@ -85,8 +85,8 @@ namespace ACO
         {
             try
             {
-                FileStream output = new FileStream(filePath, FileMode.Create, FileAccess.Write);
-                StreamWriter write = new StreamWriter(output);
+                using FileStream output = new FileStream(filePath, FileMode.Create, FileAccess.Write);
+                using StreamWriter write = new StreamWriter(output);
                 write.Write(saveString);
                 write.Close();
                 output.Close();

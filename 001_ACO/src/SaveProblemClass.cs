@@ -36,8 +36,8 @@ namespace ACO
             try
             {
                 // FileMode.Create overwrites any existing file at the path.
-                FileStream output = new FileStream(filePath, FileMode.Create, FileAccess.Write);
-                StreamWriter write = new StreamWriter(output); 
+                using FileStream output = new FileStream(filePath, FileMode.Create, FileAccess.Write);
+                using StreamWriter write = new StreamWriter(output); 
                 write.Write(writeString);
                 write.Close();
                 output.Close();
