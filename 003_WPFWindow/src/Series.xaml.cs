@@ -164,6 +164,7 @@ namespace WPF_Window
             catch
             {
                 MessageBox.Show("error parsing double values from text boxes!");
+                return;
             }
             TimeSpan ts;
             try
@@ -180,6 +181,7 @@ namespace WPF_Window
             catch
             {
                 MessageBox.Show("Error in reading stop condition values!\ncheck for characters and/or floating points in integer values");
+                return;
             }
             // Without a per-run time limit, each run is still bound by time when the global limit
             // is on, so the cap in the loop has a value to shrink.
@@ -239,41 +241,48 @@ namespace WPF_Window
 
         private void EstimateButton_Click(object sender, RoutedEventArgs e)
         {
-            //perform a calculation of the duration of the series-style optimisation            
-            double eTime = double.Parse(StopTimeLimitBox.Text);
-            if (StopOnCyclusCheckBox.IsChecked == true)
+            try
             {
-                double timePerStep = 0;
-                if (at.AsString() != "Greedy")
+                //perform a calculation of the duration of the series-style optimisation            
+                double eTime = double.Parse(StopTimeLimitBox.Text);
+                if (StopOnCyclusCheckBox.IsChecked == true)
                 {
-                    // Seconds per city pair, ant and cycle; the greedy type gets zero, so its
-                    // estimate is zero when stopping on cycles.
-                    timePerStep = 6.2e-07;
+                    double timePerStep = 0;
+                    if (at.AsString() != "Greedy")
+                    {
+                        // Seconds per city pair, ant and cycle; the greedy type gets zero, so its
+                        // estimate is zero when stopping on cycles.
+                        timePerStep = 6.2e-07;
+                    }
+                    // Cities squared times ants times cycles times cost, e.g. 100 cities, 50 ants, 100
+                    // cycles: 10000 * 50 * 100 * 6.2e-07 = 31 s per run.
+                    eTime = AntColony.Instance.CityList.Count * AntColony.Instance.CityList.Count * AntColony.Instance.AntNumber * timePerStep * int.Parse(StopCyclusLimitBox.Text);
                 }
-                // Cities squared times ants times cycles times cost, e.g. 100 cities, 50 ants, 100
-                // cycles: 10000 * 50 * 100 * 6.2e-07 = 31 s per run.
-                eTime = AntColony.Instance.CityList.Count * AntColony.Instance.CityList.Count * AntColony.Instance.AntNumber * timePerStep * int.Parse(StopCyclusLimitBox.Text);
-            }
-            if (eTime > double.Parse(StopTimeLimitBox.Text) && StopOnTimeCheckBox.IsChecked == true)
-            {
-                eTime = double.Parse(StopTimeLimitBox.Text);
-            }
-            //cound number of total loops
-            int numberOfLoops = (int)Math.Round((double.Parse(LimitValueBox.Text) - double.Parse(StartValueBox.Text)) / double.Parse(StepValueBox.Text));
-            if (numberOfLoops < 1)
-            {
-                eTime = 0;
-            }
-            else
-            {
-                eTime = eTime * numberOfLoops;
-            }
-            if (StopGlobalTimeCheckBox.IsChecked == true && double.Parse(GlobalTimeLimitBox.Text) < eTime)
-            {
-                eTime = double.Parse(GlobalTimeLimitBox.Text);
-            }
+                if (eTime > double.Parse(StopTimeLimitBox.Text) && StopOnTimeCheckBox.IsChecked == true)
+                {
+                    eTime = double.Parse(StopTimeLimitBox.Text);
+                }
+                //cound number of total loops; the limit is inclusive, as in the series itself
+                int numberOfLoops = (int)Math.Round((double.Parse(LimitValueBox.Text) - double.Parse(StartValueBox.Text)) / double.Parse(StepValueBox.Text)) + 1;
+                if (numberOfLoops < 1)
+                {
+                    eTime = 0;
+                }
+                else
+                {
+                    eTime = eTime * numberOfLoops;
+                }
+                if (StopGlobalTimeCheckBox.IsChecked == true && double.Parse(GlobalTimeLimitBox.Text) < eTime)
+                {
+                    eTime = double.Parse(GlobalTimeLimitBox.Text);
+                }
 
-            EstimatedTimeBox.Text = new TimeSpan(0, 0, (int)Math.Round(eTime)).ToString();
+                EstimatedTimeBox.Text = new TimeSpan(0, 0, (int)Math.Round(eTime)).ToString();
+            }
+            catch
+            {
+                MessageBox.Show("error parsing double values from text boxes!");
+            }
         }
 
 

@@ -130,9 +130,9 @@ namespace WPF_Window
             }
             catch
             {
-                // After a parse error the run still starts, with a stop condition missing the
-                // limit that failed to parse.
+                // After a parse error no run starts.
                 MessageBox.Show("Error in reading stop condition values!\ncheck for characters and/or floating points in integer values");
+                return;
             }
 
             AlgType algType;
@@ -224,7 +224,16 @@ namespace WPF_Window
             fileDialog.ShowDialog();
             // The file name is passed on even when the dialog was cancelled, in which case it is
             // empty.
-            AntColony.Instance.ReadProblemFromFile(fileDialog.FileName);
+            try
+            {
+                AntColony.Instance.ReadProblemFromFile(fileDialog.FileName);
+            }
+            catch
+            {
+                // A file that breaks off part way leaves no half-read problem behind.
+                AntColony.Instance.ClearProblem();
+                MessageBox.Show("Error: cannot read the problem file!");
+            }
             UpdateResults();
             ReadParameters();
         }
