@@ -168,22 +168,21 @@ namespace ACO
                     }
                 }
                 // The bounds come from the mean trail value. With 4 cities and a total of 32 the
-                // mean is 2, so the lower bound is 0.4 and the upper bound is 6. Despite their
-                // names, maxpheromone is the floor and minpheromone is the ceiling.
-                double maxpheromone = 0.2 * (totalpheromone / (AntColony.Instance.cityList.Count * AntColony.Instance.cityList.Count));
-                double minpheromone = 15 * maxpheromone;
+                // mean is 2, so the lower bound is 0.4 and the upper bound is 6.
+                double minpheromone = 0.2 * (totalpheromone / (AntColony.Instance.cityList.Count * AntColony.Instance.cityList.Count));
+                double maxpheromone = 15 * minpheromone;
 
                 for (int i = 0; i < AntColony.Instance.cityList.Count; i++)
                 {
                     for (int j = 0; j < AntColony.Instance.cityList.Count; j++)
                     {
-                        if (AntColony.Instance.trail[i, j] < maxpheromone)
-                        {
-                            AntColony.Instance.trail[i, j] = maxpheromone;
-                        }
-                        else if (AntColony.Instance.trail[i, j] > minpheromone)
+                        if (AntColony.Instance.trail[i, j] < minpheromone)
                         {
                             AntColony.Instance.trail[i, j] = minpheromone;
+                        }
+                        else if (AntColony.Instance.trail[i, j] > maxpheromone)
+                        {
+                            AntColony.Instance.trail[i, j] = maxpheromone;
                         }
                     }
                 }

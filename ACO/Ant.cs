@@ -29,19 +29,19 @@ namespace ACO
         /// and remainder are recomputed each cycle, because cities and vehicles can change between
         /// runs.
         /// </summary>
-        internal void makeCycle()
+        internal void MakeCycle()
         {
             // With 10 cities and 3 vehicles: 3 cities per vehicle, with 1 left over.
-            citysPerAgent = (int)Math.Floor((double)AntColony.Instance.cityList.Count / (double)AntColony.Instance.AgentNumber);
+            citysPerAgent = AntColony.Instance.cityList.Count / AntColony.Instance.AgentNumber;
             cityOverflowVRP = AntColony.Instance.cityList.Count - citysPerAgent * AntColony.Instance.AgentNumber;
 
             for (int i = 0; i < AntColony.Instance.cityList.Count + 1; i++)
             {
-                makeStep();
+                MakeStep();
             }
         }
 
-        private void makeStep()
+        private void MakeStep()
         {
             if (tabuList.Count == 0)
             {

@@ -253,7 +253,7 @@ namespace ACO
                 if (stopCondition.IsStopConditionTrue())
                     return;
                 
-                temp.makeCycle();
+                temp.MakeCycle();
             }
         }
 

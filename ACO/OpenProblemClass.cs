@@ -21,18 +21,18 @@ namespace ACO {
             // An empty path is ignored so a cancelled file dialog leaves the current problem
             // untouched.
             if (filePath == "") return;
-            using FileStream fs1 = new FileStream(filePath, FileMode.Open);
-            using StreamReader sr1 = new StreamReader(fs1);
+            using FileStream stream = new FileStream(filePath, FileMode.Open);
+            using StreamReader reader = new StreamReader(stream);
 
-            string line = sr1.ReadLine();
+            string line = reader.ReadLine();
             // Only the first line's prefix decides the type; any other start closes the file and
             // returns with no cities added.
             if (line.StartsWith("TSP")) AntColony.Instance.ProblemTyp = ProblemType.TSP;
             else if (line.StartsWith("VRP")) AntColony.Instance.ProblemTyp = ProblemType.VRP;
-            else { sr1.Close(); fs1.Close(); return; }
+            else { reader.Close(); stream.Close(); return; }
             // Cities are appended to cityList without clearing it, so they add to any cities
             // already present.
-            while ((line = sr1.ReadLine()) != null) {
+            while ((line = reader.ReadLine()) != null) {
                 // Blank lines are skipped like comments.
                 if (string.IsNullOrWhiteSpace(line)) continue;
                 switch (line[0]) {
@@ -56,8 +56,8 @@ namespace ACO {
                         break;
                 }
             }
-            sr1.Close();
-            fs1.Close();
+            reader.Close();
+            stream.Close();
         }
 
 
