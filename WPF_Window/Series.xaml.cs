@@ -12,9 +12,9 @@ namespace WPF_Window
     {
         DateTime startTime;
         TimeSpan SeriesDuration;
-        AlgType at;
-        StopConditions sc;
-        PheromoneType pt;
+        AlgType algType;
+        StopConditions stopConditions;
+        PheromoneType pheromoneType;
         double testedParameterValue;
         double LimitValue;
         double StepValue;
@@ -22,7 +22,7 @@ namespace WPF_Window
         public Series(AlgType aType)
         {
             InitializeComponent();
-            at = aType;
+            algType = aType;
         }
 
         private void ParameterComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -51,12 +51,12 @@ namespace WPF_Window
                     break;
                 case 5: AntColony.Instance.PheromoneFaktor = Value;
                     break;
-                // Cycle and time values change the stop conditions in sc, not the colony, so they
+                // Cycle and time values change stopConditions, not the colony, so they
                 // only matter when the matching checkbox is on.
-                case 6: sc.cyclusNumber = (int)Math.Round(Value);
+                case 6: stopConditions.cyclusNumber = (int)Math.Round(Value);
                     break;
                 // Whole seconds only; fractional values are rounded.
-                case 7: sc.optimizationTime = new TimeSpan(0, 0, (int)Math.Round(Value));
+                case 7: stopConditions.optimizationTime = new TimeSpan(0, 0, (int)Math.Round(Value));
                     break;
                 case 8: SetACOType((int)Math.Round(Value));
                     break;
@@ -72,39 +72,39 @@ namespace WPF_Window
             // flags.
             switch (version % 17)
             {
-                case 0: at = new AlgTypeGreedy();
+                case 0: algType = new AlgTypeGreedy();
                     break;
-                case 1: at = new AlgTypeACO();
+                case 1: algType = new AlgTypeACO();
                     break;
-                case 2: at = new AlgTypeACO(false, false, true, false);
+                case 2: algType = new AlgTypeACO(false, false, true, false);
                     break;
-                case 3: at = new AlgTypeACO(false, false, false, true);
+                case 3: algType = new AlgTypeACO(false, false, false, true);
                     break;
-                case 4: at = new AlgTypeACO(false, true, false, false);
+                case 4: algType = new AlgTypeACO(false, true, false, false);
                     break;
-                case 5: at = new AlgTypeACO(true, false, false, false);
+                case 5: algType = new AlgTypeACO(true, false, false, false);
                     break;
-                case 6: at = new AlgTypeACO(false, false, true, true);
+                case 6: algType = new AlgTypeACO(false, false, true, true);
                     break;
-                case 7: at = new AlgTypeACO(false, true, true, false);
+                case 7: algType = new AlgTypeACO(false, true, true, false);
                     break;
-                case 8: at = new AlgTypeACO(true, false, true, false);
+                case 8: algType = new AlgTypeACO(true, false, true, false);
                     break;
-                case 9: at = new AlgTypeACO(false, true, false, true);
+                case 9: algType = new AlgTypeACO(false, true, false, true);
                     break;
-                case 10: at = new AlgTypeACO(true, false, false, true);
+                case 10: algType = new AlgTypeACO(true, false, false, true);
                     break;
-                case 11: at = new AlgTypeACO(true, true, false, false);
+                case 11: algType = new AlgTypeACO(true, true, false, false);
                     break;
-                case 12: at = new AlgTypeACO(false, true, true, true);
+                case 12: algType = new AlgTypeACO(false, true, true, true);
                     break;
-                case 13: at = new AlgTypeACO(true, false, true, true);
+                case 13: algType = new AlgTypeACO(true, false, true, true);
                     break;
-                case 14: at = new AlgTypeACO(true, true, true, false);
+                case 14: algType = new AlgTypeACO(true, true, true, false);
                     break;
-                case 15: at = new AlgTypeACO(true, true, false, true);
+                case 15: algType = new AlgTypeACO(true, true, false, true);
                     break;
-                case 16: at = new AlgTypeACO(true, true, true, true);
+                case 16: algType = new AlgTypeACO(true, true, true, true);
                     break;
             }
         }
@@ -148,10 +148,10 @@ namespace WPF_Window
             startTime = DateTime.Now;
 
             //festlegen algorithmus parameter
-            pt = PheromoneType.Simple;
+            pheromoneType = PheromoneType.Simple;
 
             //festlegen Abbruchbedingungen
-            sc = new StopConditions(StopOnTimeCheckBox.IsChecked.Value, StopOnCyclusCheckBox.IsChecked.Value, StopMeFileCheckBox.IsChecked.Value);
+            stopConditions = new StopConditions(StopOnTimeCheckBox.IsChecked.Value, StopOnCyclusCheckBox.IsChecked.Value, StopMeFileCheckBox.IsChecked.Value);
 
             //setup optimization variables
             try
@@ -171,11 +171,11 @@ namespace WPF_Window
             {
                 if (StopOnTimeCheckBox.IsChecked.Value)
                 {
-                    sc.optimizationTime = new TimeSpan(0, 0, int.Parse(StopTimeLimitBox.Text));
+                    stopConditions.optimizationTime = new TimeSpan(0, 0, int.Parse(StopTimeLimitBox.Text));
                 }
                 if (StopOnCyclusCheckBox.IsChecked.Value)
                 {
-                    sc.cyclusNumber = int.Parse(StopCyclusLimitBox.Text);
+                    stopConditions.cyclusNumber = int.Parse(StopCyclusLimitBox.Text);
                 }
             }
             catch
@@ -185,10 +185,10 @@ namespace WPF_Window
             }
             // Without a per-run time limit, each run is still bound by time when the global limit
             // is on, so the cap in the loop has a value to shrink.
-            if (!sc.timeSpan && StopGlobalTimeCheckBox.IsChecked.Value)
+            if (!stopConditions.timeSpan && StopGlobalTimeCheckBox.IsChecked.Value)
             {
-                sc.timeSpan = true;
-                sc.optimizationTime = SeriesDuration;
+                stopConditions.timeSpan = true;
+                stopConditions.optimizationTime = SeriesDuration;
             }
 
             //init save string in saveScaveDataClass
@@ -210,13 +210,13 @@ namespace WPF_Window
                     // run whose own limit is longer gets capped to this so the series cannot run
                     // far past the global limit.
                     ts = SeriesDuration - (DateTime.Now - startTime);
-                    if (ts < sc.optimizationTime)
+                    if (ts < stopConditions.optimizationTime)
                     {
-                        sc.optimizationTime = ts;
+                        stopConditions.optimizationTime = ts;
                     }
                 }
                 //setup/start antColony
-                AntColony.Instance.Start(at, pt, sc);
+                AntColony.Instance.Start(algType, pheromoneType, stopConditions);
 
                 //save to list
                 SaveDataClass.Instance.AddForSeries();
@@ -248,7 +248,7 @@ namespace WPF_Window
                 if (StopOnCyclusCheckBox.IsChecked == true)
                 {
                     double timePerStep = 0;
-                    if (at.AsString() != "Greedy")
+                    if (algType.AsString() != "Greedy")
                     {
                         // Seconds per city pair, ant and cycle; the greedy type gets zero, so its
                         // estimate is zero when stopping on cycles.

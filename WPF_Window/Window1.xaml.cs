@@ -557,7 +557,7 @@ namespace WPF_Window
                             startPoint.Y = cityList[cityRow[0]].Y / mapYfactor;
 
                             // One polyline more than the agent count is created because
-                            // RouteNumber is incremented after the last return to the depot as
+                            // routeNumber is incremented after the last return to the depot as
                             // well, and that extra slot must exist.
                             Polyline[] bestRoute = new Polyline[AntColony.Instance.AgentNumber + 1];
 
@@ -566,41 +566,41 @@ namespace WPF_Window
                                 bestRoute[i] = new Polyline();
                             }
 
-                            int RouteNumber = 0;
+                            int routeNumber = 0;
                             Point drawPoint = new Point();
                             foreach (int cityNumber in cityRow)
                             {
                                 drawPoint.X = (cityList[cityNumber].X / mapXfactor);
                                 drawPoint.Y = (cityList[cityNumber].Y / mapYfactor);
 
-                                bestRoute[RouteNumber].Points.Add(drawPoint);
+                                bestRoute[routeNumber].Points.Add(drawPoint);
 
                                 // In VRP the depot is cityList[cityRow[0]]; each time the row
                                 // returns to it after at least one point, the current agent's
                                 // route is closed and the next one starts at the depot. Comparison
                                 // is by exact drawn position, so another city at the same position
                                 // also splits the route.
-                                if ((drawPoint == startPoint) && (bestRoute[RouteNumber].Points.Count > 1))
+                                if ((drawPoint == startPoint) && (bestRoute[routeNumber].Points.Count > 1))
                                 {
-                                    RouteNumber++;
-                                    bestRoute[RouteNumber].Points.Add(drawPoint);
+                                    routeNumber++;
+                                    bestRoute[routeNumber].Points.Add(drawPoint);
                                 }
                             }
 
-                            int i1;
+                            int colorIndex;
                             // Only closed routes are drawn; points added after the last return to
                             // the depot stay in an unused polyline.
-                            for (int i = 0; i < RouteNumber; i++)
+                            for (int i = 0; i < routeNumber; i++)
                             {
-                                i1 = i;
+                                colorIndex = i;
 
                                 // Agent colours repeat every eight routes; route 9 uses colors[1].
-                                while (i1 > 7)
+                                while (colorIndex > 7)
                                 {
-                                    i1 -= 8;
+                                    colorIndex -= 8;
                                 }
 
-                                bestRoute[i].Stroke = new SolidColorBrush(colors[i1]);
+                                bestRoute[i].Stroke = new SolidColorBrush(colors[colorIndex]);
                                 bestRoute[i].StrokeThickness = 2;
                                 bestRoute[i].Opacity = 1;
 
