@@ -652,7 +652,7 @@ namespace WPF_Window
             lowestResult.Opacity = 1;
             lowestResult.Foreground = new SolidColorBrush(Colors.Black);
             lowestResult.SetValue(Canvas.LeftProperty, (double)1);
-            lowestResult.SetValue(Canvas.TopProperty, (double)(110 - resultList[resultList.Count-1].routeLength * yStretch));
+            lowestResult.SetValue(Canvas.TopProperty, 110 - resultList[resultList.Count-1].routeLength * yStretch);
             DrawGraphCanvas.Children.Add(lowestResult);
 
 
